@@ -332,11 +332,11 @@ namespace extreamTTT
                                 {
                                     // The egg's hardness is the parents' average rounded down by
                                     // integer division, so hardness 3 and 4 give 3.
-                                    MakeBaby(Gender.x_egg, fighters[x].GetPositon(), fighters[x].GetColor(),(fighters[x].eggHardness+fighters[o].eggHardness)/2, (fighters[x].ageingSpeed + fighters[x].ageingSpeed + 1)/2);
+                                    MakeBaby(Gender.x_egg, fighters[x].GetPositon(), fighters[x].GetColor(),(fighters[x].eggHardness+fighters[o].eggHardness)/2, (fighters[x].ageingSpeed + fighters[o].ageingSpeed + 1)/2);
                                 }
                                 if (fighters[x].GetGender() == Gender.O)
                                 {
-                                    MakeBaby(Gender.o_egg, fighters[x].GetPositon(), fighters[x].GetColor(), (fighters[x].eggHardness + fighters[o].eggHardness) / 2, (fighters[x].ageingSpeed + fighters[x].ageingSpeed + 1) / 2);
+                                    MakeBaby(Gender.o_egg, fighters[x].GetPositon(), fighters[x].GetColor(), (fighters[x].eggHardness + fighters[o].eggHardness) / 2, (fighters[x].ageingSpeed + fighters[o].ageingSpeed + 1) / 2);
                                 }
                                  if (game.campaignMode && fighters[o].GetGender() != game.versisMenu.campaignPlayersGender)
                                     compultersTeam = true;
