@@ -45,7 +45,7 @@ namespace extreamTTT.Tests
 
         /// <summary>
         /// Plays the script in a game of its own, in a child process: MonoGame cannot start a second
-        /// game in a process. The script must be a static method. Saves go to dataHome. Fails on a
+        /// game in a process. The script must capture nothing. Saves go to dataHome. Fails on a
         /// failed step, on an error that Game1 caught and would draw, and on a game that ended before
         /// its script did, unless endsGame.
         /// </summary>
@@ -75,8 +75,10 @@ namespace extreamTTT.Tests
         {
             string bundled = Path.Combine(AppContext.BaseDirectory, "runtimes", "linux-x64", "native", "libSDL2-2.0.so.0");
             sdl = File.Exists(bundled) ? NativeLibrary.Load(bundled) : NativeLibrary.Load("libSDL2-2.0.so.0");
-            MethodInfo method = typeof(Driver).Assembly.GetType(args[0]).GetMethod(args[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-            using (Driver game = new Driver(int.Parse(args[2]), method.CreateDelegate<Func<Driver, IEnumerable>>()))
+            Type type = typeof(Driver).Assembly.GetType(args[0]);
+            MethodInfo method = type.GetMethod(args[1], Members);
+            object target = method.IsStatic ? null : Activator.CreateInstance(type, true);
+            using (Driver game = new Driver(int.Parse(args[2]), method.CreateDelegate<Func<Driver, IEnumerable>>(target)))
             {
                 game.Run();
                 if (game.failure != null)
