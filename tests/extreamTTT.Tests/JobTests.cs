@@ -230,14 +230,15 @@ namespace extreamTTT.Tests
                 yield return game.Steer(1, big.GetRect().Center.ToVector2());
                 yield return game.Press(1, A);
                 Assert.Equal((1, 1), (o.GetNumOfTransporties(), big.numberOfO));
-                yield return game.Press(1, Y);
-                Assert.Equal((0, 2), (o.GetNumOfTransporties(), big.numberOfO));
                 yield return game.Press(1, B);
+                Assert.Equal((2, 0), (o.GetNumOfTransporties(), big.numberOfO));
+                yield return game.Press(1, A);
                 Assert.Equal((1, 1), (o.GetNumOfTransporties(), big.numberOfO));
 
                 // One O among the Xs: whatever meets first, a side falls below two.
                 yield return game.Steer(1, small.GetRect().Center.ToVector2());
                 yield return game.Press(1, Y);
+                Assert.Equal(0, o.GetNumOfTransporties());
                 yield return game.Until(() => level.annihilationGame, 8000);
                 yield return game.Wait(2);
                 Assert.Equal(level.stats.numOf_O > level.stats.numOf_X ? Gender.O : level.stats.numOf_O < level.stats.numOf_X ? Gender.X : Gender.neather, level.winner);
