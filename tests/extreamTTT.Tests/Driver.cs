@@ -9,8 +9,8 @@ using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
 using Xunit;
 
+// One game at a time: two at once on this machine's two cores would slow each other's frames.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 
 namespace extreamTTT.Tests
 {
@@ -34,7 +34,7 @@ namespace extreamTTT.Tests
         readonly List<IntPtr> pads = new List<IntPtr>();
         readonly int padCount;
         Exception failure;
-        public int Frame;
+        int frame;
 
         Driver(int padCount, Func<Driver, IEnumerable> script)
         {
@@ -49,7 +49,7 @@ namespace extreamTTT.Tests
         /// failed step, on an error that Game1 caught and would draw, and on a game that ended before
         /// its script did, unless endsGame.
         /// </summary>
-        public static string Play(int padCount, Func<Driver, IEnumerable> script, string dataHome, bool endsGame = false)
+        public static void Play(int padCount, Func<Driver, IEnumerable> script, string dataHome, bool endsGame = false)
         {
             ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
             start.ArgumentList.Add(typeof(Driver).Assembly.Location);
@@ -64,7 +64,6 @@ namespace extreamTTT.Tests
                 child.WaitForExit();
                 output += error.Result;
                 Assert.True(child.ExitCode == (endsGame ? 3 : 0), "exit code " + child.ExitCode + "\n" + output);
-                return output;
             }
         }
 
@@ -83,7 +82,7 @@ namespace extreamTTT.Tests
                 game.Run();
                 if (game.failure != null)
                 {
-                    Console.WriteLine("FAILED at frame " + game.Frame + ": " + game.failure);
+                    Console.WriteLine("FAILED at frame " + game.frame + ": " + game.failure);
                     return 1;
                 }
                 foreach (string error in game.code4s)
@@ -96,8 +95,8 @@ namespace extreamTTT.Tests
 
         protected override void Update(GameTime gameTime)
         {
-            Frame++;
-            if (Frame == 1)
+            frame++;
+            if (frame == 1)
                 for (int i = 0; i < padCount; i++)
                     pads.Add(Sdl<OpenF>("SDL_JoystickOpen")(Sdl<AttachF>("SDL_JoystickAttachVirtual")(1, 6, 15, 0)));
             try
