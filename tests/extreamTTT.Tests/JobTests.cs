@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using EasyStorage;
 using Microsoft.Xna.Framework;
 using X2DPE;
 using Xunit;
