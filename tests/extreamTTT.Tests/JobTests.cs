@@ -123,9 +123,9 @@ namespace extreamTTT.Tests
         }
 
         /// <summary>
-        /// Main menu to the arena: map, sound set and the lobby as far as the countdown.
+        /// Main menu to the arena with the default map and sounds, each pad joining and ready.
         /// </summary>
-        static IEnumerable ToLobby(Driver game)
+        static IEnumerable ToArena(Driver game, int pads)
         {
             yield return game.UntilState(GameState.mainMenu);
             yield return game.Press(1, A);
@@ -135,11 +135,6 @@ namespace extreamTTT.Tests
             yield return game.Press(1, A);
             yield return game.UntilState(GameState.versisMenu);
             yield return game.Wait(35);
-        }
-
-        static IEnumerable ToArena(Driver game, int pads)
-        {
-            yield return ToLobby(game);
             for (int pad = 1; pad <= pads; pad++)
             {
                 yield return game.Press(pad, A);
