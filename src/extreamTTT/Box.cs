@@ -140,6 +140,8 @@ namespace extreamTTT
                     // The hatch effect takes the egg before KillFighter removes it from the array.
                     xo_Effects_Manager.EggHatchEffect(fighters[i],compultersTeam);
                     KillFighter(i);
+                    if (i == fighters.Length)
+                        break;
                 }
                 if (fighters[i].GetGender() == Gender.O)
                     numberOfadultO++;

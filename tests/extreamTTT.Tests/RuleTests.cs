@@ -178,6 +178,13 @@ namespace extreamTTT.Tests
                 hatching.Update();
                 Assert.Equal(new[] { Gender.O, Gender.O, Gender.O }, Genders(hatching));
                 Assert.Equal(3, hatching.numberOfO);
+                Box full = NewBox(game, true, 600);
+                for (int i = 0; i < 299; i++)
+                    full.MakeBaby(Gender.O, spot, Color.Red, 0, 0);
+                full.MakeBaby(Gender.o_egg, spot, Color.Red, 1, 0);
+                Driver.Set(Fighters(full)[299], "readyToHatch", true);
+                full.Update();
+                Assert.Equal(Enumerable.Repeat(Gender.O, 299), Genders(full));
 
                 Assert.Equal(20, level.numToMakeBigXO);
                 foreach (Gender side in new[] { Gender.O, Gender.X })
