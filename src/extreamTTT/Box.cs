@@ -135,13 +135,14 @@ namespace extreamTTT
                     }
                     //hatch effect
                     bool compultersTeam = false;
-                    if (game.campaignMode && fighters[i].GetGender() != game.versisMenu.campaignPlayersGender)
+                    if (game.campaignMode && (fighters[i].GetGender() == Gender.x_egg ? Gender.X : Gender.O) != game.versisMenu.campaignPlayersGender)
                         compultersTeam = true;
                     // The hatch effect takes the egg before KillFighter removes it from the array.
                     xo_Effects_Manager.EggHatchEffect(fighters[i],compultersTeam);
                     KillFighter(i);
-                    if (i == fighters.Length)
-                        break;
+                    // The next fighter has moved into slot i, so that slot is taken again.
+                    i--;
+                    continue;
                 }
                 if (fighters[i].GetGender() == Gender.O)
                     numberOfadultO++;
@@ -396,7 +397,7 @@ namespace extreamTTT
                                 //out of lives
                                 if (fighters[x].Lives() < 1)
                                 {
-                                    if (game.campaignMode && fighters[x].GetGender() != game.versisMenu.campaignPlayersGender)
+                                    if (game.campaignMode && (fighters[x].GetGender() == Gender.x_egg ? Gender.X : Gender.O) != game.versisMenu.campaignPlayersGender)
                                         compultersTeam = true;
                                     xo_Effects_Manager.SmashEgg(fighters[x],compultersTeam);
                                     KillFighter(x);
@@ -404,7 +405,7 @@ namespace extreamTTT
                                 //Bounce 
                                 else
                                 {
-                                    xo_Effects_Manager.bounceEgg(fighters[o],compultersTeam);
+                                    xo_Effects_Manager.bounceEgg(fighters[x],compultersTeam);
                                 }
                             }
                              //   SMASH!  smashing isngs
@@ -415,7 +416,7 @@ namespace extreamTTT
                                 //out of lives
                                 if (fighters[o].Lives() < 1)
                                 {
-                                    if (game.campaignMode && fighters[o].GetGender() != game.versisMenu.campaignPlayersGender)
+                                    if (game.campaignMode && (fighters[o].GetGender() == Gender.x_egg ? Gender.X : Gender.O) != game.versisMenu.campaignPlayersGender)
                                         compultersTeam = true;
                                    
                                     xo_Effects_Manager.SmashEgg(fighters[o], compultersTeam);

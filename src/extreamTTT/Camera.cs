@@ -167,7 +167,7 @@ namespace extreamTTT
             Transform = Matrix.CreateTranslation(new Vector3(-position, 0.0f)) *
                         Matrix.CreateScale(new Vector3((float)Math.Pow((double)Zoom, 10),
                                                        (float)Math.Pow((double)Zoom, 10), 0)) *
-                        Matrix.CreateRotationZ(-rotation + sourceRotationOffset) *
+                        Matrix.CreateRotationZ(-(rotation + sourceRotationOffset)) *
                         Matrix.CreateTranslation(new Vector3(FocusPoint.X, FocusPoint.Y, 0.0f));
         }
 

@@ -131,7 +131,7 @@ namespace extreamTTT
                     transState = TransitionState.fadeingIn;
                 }
             }
-            if (transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
+            else if (transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
             {                
                 if(LevelSelecting)
                 {
@@ -438,10 +438,9 @@ namespace extreamTTT
         public void openNextLevel()
         {
 
-            if (openLevel[(int)highLightedMap.X, (int)highLightedMap.Y] == selectedLevel)
+            if (openLevel[(int)highLightedMap.X, (int)highLightedMap.Y] == selectedLevel && selectedLevel < 8)
             {
-                // Nothing here caps the value, so winning level 8 sets it to 9, past the 1-8 range
-                // the picker offers.
+                // Level 8 is the last of a map, so winning it opens nothing more.
                 openLevel[(int)highLightedMap.X, (int)highLightedMap.Y]++;
                 // Progress is saved straight away, only when a level actually unlocks.
                 game.SaveLevels();

@@ -100,6 +100,7 @@ namespace extreamTTT
             if(fadeingIn)
             {
                 if(frames > 0)frames--;
+                else fadeingIn = false;
             }
             
 
@@ -161,7 +162,7 @@ namespace extreamTTT
                 {
                     
 
-                    goX = (int)((game.graphics.PreferredBackBufferWidth / 2) - game.menuFont.MeasureString("Press A to Start").X / 2f);
+                    goX = (int)((game.graphics.PreferredBackBufferWidth / 2) - game.menuFont.MeasureString("Press A to start").X / 2f);
                     goY = -50;
                     spriteBatch.DrawString(game.menuFont, "Press A to start", new Vector2(goX, goY), Color.White);
 

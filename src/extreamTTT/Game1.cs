@@ -466,7 +466,7 @@ namespace extreamTTT
             }
             catch (Exception e)
             {
-                if (!code4s.Contains(e.ToString()))
+                if (!code4s.Contains(WrapText(menuFont, e.ToString(), 1240)))
                 {
                     errors.Add(16);
                     code4s.Add(WrapText(menuFont, e.ToString(), 1240));
@@ -593,6 +593,9 @@ namespace extreamTTT
             switch (gameState)
             {
                 case GameState.splashScreen:
+                    // The player has no texture before Update starts the video or once it ends.
+                    if (player.State == Microsoft.Xna.Framework.Media.MediaState.Stopped)
+                        break;
                     Texture2D texture = player.GetTexture();
                     spriteBatch.Draw(texture, new Rectangle(0, 0, 1280, 720), Color.White);
                     break;

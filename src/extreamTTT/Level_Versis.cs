@@ -433,7 +433,8 @@ namespace extreamTTT
                 }
             }
 
-            if (!game.campaignMode)
+            // In play the centre boxes were updated above; here they go on under a menu or ending.
+            if (!game.campaignMode && (paused || catGame || annihilationGame || winner != Gender.neather))
             {
                 for (int a = 0; a < TTT_Boxes.Length; a++)
                 {
@@ -708,8 +709,8 @@ namespace extreamTTT
         /// </summary>
         public void CreateRandomBox()
         {
-            int x = random.Next(graphics.PreferredBackBufferWidth - boxSize.Width);
-            int y = random.Next(graphics.PreferredBackBufferHeight - boxSize.Height);
+            int x = random.Next(game.graphics.PreferredBackBufferWidth - boxSize.Width);
+            int y = random.Next(game.graphics.PreferredBackBufferHeight - boxSize.Height);
             int boxListLength = boxes.Length;
             Box[] boxesTemp = new Box[boxListLength];
             boxesTemp = boxes;

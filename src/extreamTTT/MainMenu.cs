@@ -128,7 +128,7 @@ namespace extreamTTT
 
             // Input is accepted while fading in as well, so a fast press can select an item before
             // the menu is fully visible.
-            if(transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
+            else if(transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
             {
                 if (game.IsButtonDown(Buttons.A))
                 {

@@ -81,7 +81,7 @@ namespace extreamTTT
             }
             // Input is read while fading in as well, so the player does not wait for the fade.
             // Once fading out starts, input is ignored.
-            if (transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
+            else if (transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
             {
                 if (game.IsButtonDown(Buttons.Back))
                 {
@@ -241,9 +241,6 @@ namespace extreamTTT
             if (highlightedItem == counter)
             {
                 spriteBatch.DrawString(game.menuFont, text, stringPosition, Color.White);
-                // Draw also sets game.soundType from the highlighted row, so it changes game state
-                // each frame as well as drawing.
-                game.soundType = SoundType.voices;
             }
             counter++;
 
@@ -254,7 +251,6 @@ namespace extreamTTT
             if (highlightedItem == counter)
             {
                 spriteBatch.DrawString(game.menuFont, text, stringPosition, Color.White);
-                game.soundType = SoundType.piano;
             }
             counter++;
 
@@ -265,7 +261,6 @@ namespace extreamTTT
             if (highlightedItem == counter)
             {
                 spriteBatch.DrawString(game.menuFont, text, stringPosition, Color.White);
-                game.soundType = SoundType.drums;
             }
             counter++;
 
@@ -276,7 +271,6 @@ namespace extreamTTT
             if (highlightedItem == counter)
             {
                 spriteBatch.DrawString(game.menuFont, text, stringPosition, Color.White);
-                game.soundType = SoundType.drums;
             }
             counter++;
             

@@ -159,7 +159,7 @@ namespace extreamTTT
                 {
                     if (game.level_Multi.paused) game.level_Multi.paused = false;
                     else game.level_Multi.paused = true;
-                    MediaPlayer.Volume = 0;
+                    MediaPlayer.Volume = game.level_Multi.paused ? 0 : game.musicVolume;
                 }
                 // Stored after every check so the next frame's edge tests compare against this
                 // frame.

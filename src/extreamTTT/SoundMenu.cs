@@ -98,7 +98,7 @@ namespace extreamTTT
             #region controls Menu
             // Input is accepted during fade-in as well. A choice made then starts the fade-out
             // from the current counter, so the screen leaves sooner.
-            if (transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
+            else if (transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
             {
 
                 #region Select option
@@ -124,11 +124,12 @@ namespace extreamTTT
                     //play "select" sound
                     game.click1.Play(game.soundVolume, 0.0f, 0.0f);
 
-                    // Every item leads to versisMenu, and only Voices also calls FadeIn on it. The
-                    // sound type is not set here but in Draw.
+                    // Every item leads to versisMenu and sets its sound type, and only Voices also
+                    // calls FadeIn on it.
                     switch (highlightedItem)
                     {
                         case 1:
+                            game.soundType = SoundType.voices;
                             selectedGameState = GameState.versisMenu;
                             transState = TransitionState.fadeingOut;
                             game.screenTransistion.Play(game.soundVolume * 0.3f, 0.0f, 0.0f);
@@ -136,12 +137,14 @@ namespace extreamTTT
                             break;
 
                         case 2:
+                            game.soundType = SoundType.piano;
                             selectedGameState = GameState.versisMenu;
                             transState = TransitionState.fadeingOut;
                             game.screenTransistion.Play(game.soundVolume * 0.3f, 0.0f, 0.0f);
                             break;
 
                         case 3:
+                            game.soundType = SoundType.drums;
                             selectedGameState = GameState.versisMenu;
                             transState = TransitionState.fadeingOut;
                             game.screenTransistion.Play(game.soundVolume * 0.3f, 0.0f, 0.0f);
@@ -193,9 +196,6 @@ namespace extreamTTT
             if (highlightedItem == count)
             {
                 spriteBatch.DrawString(game.menuFont, titleMsg, textPos, Color.White);
-                // The sound type is set while drawing the highlighted item, so it follows the
-                // highlight as of the last Draw, not the A press.
-                game.soundType = SoundType.voices;
             }
             count++;
 
@@ -205,7 +205,6 @@ namespace extreamTTT
             if (highlightedItem == count)
             {
                 spriteBatch.DrawString(game.menuFont, titleMsg, textPos, Color.White);
-                game.soundType = SoundType.piano;
             }
 
             count++;
@@ -216,7 +215,6 @@ namespace extreamTTT
             if (highlightedItem == count)
             {
                 spriteBatch.DrawString(game.menuFont, titleMsg, textPos, Color.White);
-                game.soundType = SoundType.drums;
             }
 
             count++;

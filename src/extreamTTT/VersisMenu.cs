@@ -96,7 +96,7 @@ namespace extreamTTT
             pressStartForHelp = "Press START for the Key";
             pressStartForHelpLocation = new Vector2();
             pressStartForHelpLocation.X = (int)((game.graphics.PreferredBackBufferWidth / 2) - game.menuFont.MeasureString(pressStartForHelp).X / 2f);
-            pressStartForHelpLocation.Y = game.graphics.PreferredBackBufferHeight;
+            pressStartForHelpLocation.Y = game.graphics.PreferredBackBufferHeight - game.menuFont.MeasureString(pressStartForHelp).Y;
             
         }
 

@@ -183,6 +183,9 @@ namespace extreamTTT
                 if (game.versisMenu.countDown.countingDown == true)
                 {
                     ready = false;
+                    // The press is used up here, so StatusColumUpdate does not take it as a second
+                    // press that leaves the game.
+                    prevPad = GamePad.GetState(controlerID);
                 }
             }
 
@@ -726,6 +729,7 @@ namespace extreamTTT
             colums = Colums.controlerStatus;
             statusColum = StatusColum.disconected;
             transState = TransitionState.fadeingIn;
+            ready = false;
         }
 
         /// <summary>

@@ -144,7 +144,7 @@ namespace extreamTTT
 
             // Input is accepted while fading in, so the player can leave before the fade-in has
             // finished.
-            if (transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
+            else if (transState == TransitionState.notTransistioning || transState == TransitionState.fadeingIn)
             {
                 // Back or B returns to the main menu.
                 if (game.IsButtonDown(Buttons.Back) || game.IsButtonDown(Buttons.B))

@@ -153,17 +153,22 @@ namespace extreamTTT.Tests
             static IEnumerable Run(Driver game)
             {
                 yield return game.UntilState(GameState.mainMenu);
+                yield return game.Wait(35);
                 yield return game.Press(1, A);
-                yield return game.UntilState(GameState.mapMenu);
+                yield return game.Press(1, A);
+                Assert.Equal((GameState.mapMenu, TransitionState.fadeingIn), (game.gameState, Driver.Get<TransitionState>(game.mainMenu, "transState")));
+                yield return game.Wait(35);
                 yield return game.Press(1, Left);
                 Assert.Equal(new Vector2(0, 2), game.mapMenu.highLightedMap);
                 yield return game.Press(1, A);
-                yield return game.UntilState(GameState.soundMenu);
+                yield return game.Press(1, A);
+                Assert.Equal((GameState.soundMenu, TransitionState.fadeingIn), (game.gameState, Driver.Get<TransitionState>(game.mapMenu, "transState")));
                 yield return game.Press(1, Down);
                 yield return game.Press(1, A);
                 yield return game.UntilState(GameState.versisMenu);
                 Assert.Equal(SoundType.piano, game.soundType);
                 yield return game.Wait(35);
+                Assert.InRange(Driver.Get<Vector2>(game.versisMenu, "pressStartForHelpLocation").Y + game.menuFont.LineSpacing, 0, 720);
 
                 VersisMenuPlayer one = game.versisMenu.controler1;
                 yield return game.Press(1, A);
@@ -183,6 +188,10 @@ namespace extreamTTT.Tests
                 Assert.False(game.versisMenu.countDown.countingDown);
 
                 yield return game.Press(2, A);
+                yield return game.Press(2, A);
+                Assert.True(game.versisMenu.countDown.countingDown);
+                yield return game.Press(2, B);
+                Assert.Equal((StatusColum.inGame, false), (game.versisMenu.controler2.statusColum, game.versisMenu.controler2.ready));
                 yield return game.Press(2, A);
                 Assert.True(game.versisMenu.countDown.countingDown);
                 yield return game.Until(() => game.versisMenu.countDown.timeLeft == 0, 400);

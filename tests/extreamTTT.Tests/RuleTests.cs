@@ -185,6 +185,17 @@ namespace extreamTTT.Tests
                 Driver.Set(Fighters(full)[299], "readyToHatch", true);
                 full.Update();
                 Assert.Equal(Enumerable.Repeat(Gender.O, 299), Genders(full));
+                Box shifted = NewBox(game, true);
+                shifted.MakeBaby(Gender.o_egg, spot, Color.Red, 1, 0);
+                shifted.MakeBaby(Gender.O, spot, Color.Red, 0, 0);
+                Driver.Set(Fighters(shifted)[0], "readyToHatch", true);
+                shifted.Update();
+                Assert.Equal(new[] { 1, 1, 1, 1 }, Fighters(shifted).Select(f => Driver.Get<int>(f, "age")));
+
+                Box middle = Driver.Get<Box[]>(level, "TTT_Boxes")[4];
+                middle.MakeBaby(Gender.O, spot, Color.Red, 0, 0);
+                level.Update();
+                Assert.Equal(1, Driver.Get<int>(Fighters(middle).Last(), "age"));
 
                 Assert.Equal(20, level.numToMakeBigXO);
                 foreach (Gender side in new[] { Gender.O, Gender.X })
