@@ -402,21 +402,21 @@ namespace extreamTTT
 
                     if (game.campaignMode)
                     {
-                        // Campaign gold is only awarded when the winning side matches the gender
-                        // of one of the four ship slots.
-                        if (winner == players[0].GetGender() ||
-                            winner == players[1].GetGender() ||
-                            winner == players[2].GetGender() ||
-                            winner == players[3].GetGender())
+                        // Campaign gold is only awarded, and the next level only opened, when the
+                        // winning side matches the gender of one of the real ships.
+                        if (winner == players[0].GetGender() && players[0].realPlayer ||
+                            winner == players[1].GetGender() && players[1].realPlayer ||
+                            winner == players[2].GetGender() && players[2].realPlayer ||
+                            winner == players[3].GetGender() && players[3].realPlayer)
+                        {
                             game.campaignJGold++;
+                            game.campaignMapMenu.openNextLevel();
+                        }
 
                         game.versisMenu.controler1.setCash(game.campaignJGold);
                         game.versisMenu.controler2.setCash(game.campaignJGold);
                         game.versisMenu.controler3.setCash(game.campaignJGold);
                         game.versisMenu.controler4.setCash(game.campaignJGold);
-
-
-                        game.campaignMapMenu.openNextLevel();
                     }
                 }
             }

@@ -131,6 +131,11 @@ namespace extreamTTT.Tests
             yield return game.Press(1, A);
             yield return game.UntilState(GameState.mapMenu);
             yield return game.Press(1, A);
+            yield return SoundMenuToArena(game, pads);
+        }
+
+        static IEnumerable SoundMenuToArena(Driver game, int pads)
+        {
             yield return game.UntilState(GameState.soundMenu);
             yield return game.Press(1, A);
             yield return game.UntilState(GameState.versisMenu);
@@ -309,15 +314,7 @@ namespace extreamTTT.Tests
                 Assert.Equal((GameState.campaignMapMenu, 2), (game.gameState, game.campaignMapMenu.selectedLevel));
                 yield return game.Press(1, Left);
                 yield return game.Press(1, A);
-                yield return game.UntilState(GameState.soundMenu);
-                yield return game.Press(1, A);
-                yield return game.UntilState(GameState.versisMenu);
-                yield return game.Wait(35);
-                yield return game.Press(1, A);
-                yield return game.Press(1, A);
-                yield return game.Until(() => game.versisMenu.countDown.timeLeft == 0, 400);
-                yield return game.Press(1, A);
-                yield return game.UntilState(GameState.playingMulti);
+                yield return SoundMenuToArena(game, 1);
                 yield return null;
 
                 Level_Versis level = game.level_Multi;
@@ -335,6 +332,18 @@ namespace extreamTTT.Tests
                 yield return game.Wait(35);
                 yield return game.Press(1, A);
                 yield return game.UntilState(GameState.campaignMapMenu);
+
+                // Losing the newly opened level 2 pays nothing and opens nothing.
+                yield return game.Wait(35);
+                yield return game.Press(1, A);
+                yield return game.Press(1, Right);
+                yield return game.Press(1, A);
+                yield return SoundMenuToArena(game, 1);
+                Driver.Set(game.level_Multi.players[0], "numOfTransporties", 0);
+                yield return game.Until(() => game.level_Multi.winner == Gender.X, 400);
+                yield return game.Press(1, A);
+                yield return game.UntilState(GameState.scorePage);
+                Assert.Equal((1, 2), (game.campaignJGold, game.campaignMapMenu.openLevel[0, 0]));
             }
         }
 
