@@ -466,10 +466,11 @@ namespace extreamTTT
             }
             catch (Exception e)
             {
-                if (!code4s.Contains(WrapText(menuFont, e.ToString(), 1240)))
+                string code4 = WrapText(menuFont, e.ToString(), 1240);
+                if (!code4s.Contains(code4))
                 {
                     errors.Add(16);
-                    code4s.Add(WrapText(menuFont, e.ToString(), 1240));
+                    code4s.Add(code4);
                 }
                 
             }

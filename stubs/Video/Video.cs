@@ -29,9 +29,7 @@ namespace Microsoft.Xna.Framework.Media
             clock.Restart();
         }
 
-        public Texture2D GetTexture() => State == MediaState.Stopped
-            ? throw new InvalidOperationException("The video player is stopped.")
-            : texture ??= new Texture2D(Video.GraphicsDevice, 1, 1);
+        public Texture2D GetTexture() => texture ??= new Texture2D(Video.GraphicsDevice, 1, 1);
 
         public void Dispose()
         {
