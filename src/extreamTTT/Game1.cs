@@ -65,7 +65,7 @@ namespace extreamTTT
 
 
         public Song music;
-        public int campaignJGold = 0;
+        public int campaignGold = 0;
         public Camera camera;
         public GameplayObject playerObject;
         public float zoom1 = 0;
@@ -80,7 +80,7 @@ namespace extreamTTT
         int minString = -1;
         int maxString = 5000;
 
-        public List<string> code4s = new List<string>();
+        public List<string> errorTexts = new List<string>();
         public List<int> errors = new List<int>();
 
 
@@ -466,11 +466,11 @@ namespace extreamTTT
             }
             catch (Exception e)
             {
-                string code4 = WrapText(menuFont, e.ToString(), 1240);
-                if (!code4s.Contains(code4))
+                string errorText = WrapText(menuFont, e.ToString(), 1240);
+                if (!errorTexts.Contains(errorText))
                 {
                     errors.Add(16);
-                    code4s.Add(code4);
+                    errorTexts.Add(errorText);
                 }
                 
             }
@@ -664,9 +664,9 @@ namespace extreamTTT
 
             // Only the first captured error is shown, at a fixed spot on top of whatever state is
             // drawn.
-            if (code4s.Count > 0)
+            if (errorTexts.Count > 0)
             {
-                spriteBatch.DrawString(menuFont, code4s[0], new Vector2(20, 155), Color.White);
+                spriteBatch.DrawString(menuFont, errorTexts[0], new Vector2(20, 155), Color.White);
 
             }
 

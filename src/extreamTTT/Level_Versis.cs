@@ -409,14 +409,14 @@ namespace extreamTTT
                             winner == players[2].GetGender() && players[2].realPlayer ||
                             winner == players[3].GetGender() && players[3].realPlayer)
                         {
-                            game.campaignJGold++;
+                            game.campaignGold++;
                             game.campaignMapMenu.openNextLevel();
                         }
 
-                        game.versisMenu.controler1.setCash(game.campaignJGold);
-                        game.versisMenu.controler2.setCash(game.campaignJGold);
-                        game.versisMenu.controler3.setCash(game.campaignJGold);
-                        game.versisMenu.controler4.setCash(game.campaignJGold);
+                        game.versisMenu.controler1.setCash(game.campaignGold);
+                        game.versisMenu.controler2.setCash(game.campaignGold);
+                        game.versisMenu.controler3.setCash(game.campaignGold);
+                        game.versisMenu.controler4.setCash(game.campaignGold);
                     }
                 }
             }

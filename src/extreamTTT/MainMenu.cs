@@ -187,10 +187,10 @@ namespace extreamTTT
                                 game.versisMenu.controler2.ZeroAllAbilitys();
                                 game.versisMenu.controler3.ZeroAllAbilitys();
                                 game.versisMenu.controler4.ZeroAllAbilitys();
-                                game.versisMenu.controler1.setCash(game.campaignJGold);
-                                game.versisMenu.controler2.setCash(game.campaignJGold);
-                                game.versisMenu.controler3.setCash(game.campaignJGold);
-                                game.versisMenu.controler4.setCash(game.campaignJGold);
+                                game.versisMenu.controler1.setCash(game.campaignGold);
+                                game.versisMenu.controler2.setCash(game.campaignGold);
+                                game.versisMenu.controler3.setCash(game.campaignGold);
+                                game.versisMenu.controler4.setCash(game.campaignGold);
                                 game.versisMenu.sinkGenders();
                                 transState = TransitionState.fadeingOut;
                                 game.screenTransistion.Play(game.soundVolume * .3f, 0f, 0f);

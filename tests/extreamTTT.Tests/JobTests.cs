@@ -328,7 +328,7 @@ namespace extreamTTT.Tests
 
                 yield return game.Press(1, A);
                 yield return game.UntilState(GameState.scorePage);
-                Assert.Equal((1, 1, 2), (game.campaignJGold, game.versisMenu.controler1.cash, game.campaignMapMenu.openLevel[0, 0]));
+                Assert.Equal((1, 1, 2), (game.campaignGold, game.versisMenu.controler1.cash, game.campaignMapMenu.openLevel[0, 0]));
                 yield return game.Wait(35);
                 yield return game.Press(1, A);
                 yield return game.UntilState(GameState.campaignMapMenu);
@@ -343,7 +343,7 @@ namespace extreamTTT.Tests
                 yield return game.Until(() => game.level_Multi.winner == Gender.X, 400);
                 yield return game.Press(1, A);
                 yield return game.UntilState(GameState.scorePage);
-                Assert.Equal((1, 2), (game.campaignJGold, game.campaignMapMenu.openLevel[0, 0]));
+                Assert.Equal((1, 2), (game.campaignGold, game.campaignMapMenu.openLevel[0, 0]));
             }
         }
 
