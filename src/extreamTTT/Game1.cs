@@ -265,8 +265,6 @@ namespace extreamTTT
                 {
                     try
                     {
-                        FileAction action = null;
-
                         List<string> items = new List<string>();
                         if (SaveGlobal.SaveDevice != null)
                         {
@@ -274,7 +272,7 @@ namespace extreamTTT
                             if (SaveGlobal.SaveDevice.FileExists(SaveGlobal.containerName, SaveGlobal.fileName_options))
                             {
                                 SaveGlobal.SaveDevice.Load(SaveGlobal.containerName, SaveGlobal.fileName_options,
-                                action ?? (action = (stream) =>
+                                (stream) =>
                                 {
                                     using (StreamReader sr = new StreamReader(stream))
                                     {
@@ -286,7 +284,7 @@ namespace extreamTTT
                                     }
 
                                 }
-                                ));
+                                );
                             }
 
                             // Lines are read in the order SaveOptions writes them: screenSize,
@@ -306,7 +304,6 @@ namespace extreamTTT
                 {
                     try
                     {
-                        FileAction action = null;
                         List<string> items = new List<string>();
                         if (SaveGlobal.SaveDevice != null)
                         {
@@ -314,7 +311,7 @@ namespace extreamTTT
                             if (SaveGlobal.SaveDevice.FileExists(SaveGlobal.containerName, SaveGlobal.fileName_levels))
                             {
                                 SaveGlobal.SaveDevice.Load(SaveGlobal.containerName, SaveGlobal.fileName_levels,
-                                action ?? (action = (stream) =>
+                                (stream) =>
                                 {
                                     using (StreamReader sr = new StreamReader(stream))
                                     {
@@ -326,7 +323,7 @@ namespace extreamTTT
                                     }
 
                                 }
-                                ));
+                                );
                             }
                           
                             // Reads nine values row by row into the 3x3 openLevel grid, in the
@@ -515,12 +512,11 @@ namespace extreamTTT
         /// </summary>
         public void SaveOptions()
         {
-            FileAction action = null;
             if (SaveGlobal.SaveDevice.IsReady)
             {
                 SaveGlobal.SaveDevice.SaveAsync(SaveGlobal.containerName,
                 SaveGlobal.fileName_options,
-                action ?? (action = (stream) =>
+                (stream) =>
                 {
                     using (StreamWriter sw = new StreamWriter(stream))
                     {
@@ -529,7 +525,7 @@ namespace extreamTTT
                         sw.WriteLine(musicVolume.ToString());
                     }
                 }
-                ));
+                );
             }
         }
         /// <summary>
@@ -538,12 +534,11 @@ namespace extreamTTT
         /// </summary>
         public void SaveLevels()
         {
-            FileAction action = null;
             if (SaveGlobal.SaveDevice.IsReady)
             {
                 SaveGlobal.SaveDevice.SaveAsync(SaveGlobal.containerName,
                 SaveGlobal.fileName_levels,
-                action ?? (action = (stream) =>
+                (stream) =>
                 {
                     using (StreamWriter sw = new StreamWriter(stream))
                     {
@@ -556,7 +551,7 @@ namespace extreamTTT
                         }
                     }
                 }
-                ));
+                );
             }
         }
         /// <summary>
