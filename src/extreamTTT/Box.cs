@@ -460,8 +460,7 @@ namespace extreamTTT
             if (fighters.Length < maxNumberOfPopulation)
             {
                 int L = fighters.Length;
-                Fighter[] fighterTemp = new Fighter[L];
-                fighterTemp = fighters;
+                Fighter[] fighterTemp = fighters;
                 
                 // The array grows by exactly one per birth, and existing references are copied in
                 // order, so indices of older fighters do not change.
@@ -487,8 +486,7 @@ namespace extreamTTT
             if (outerPlanet && fighters.Length < maxNumberOfPopulation || !outerPlanet && fighters.Length < 75)
             {
                 int L = fighters.Length;
-                Fighter[] fighterTemp = new Fighter[L];
-                fighterTemp = fighters;
+                Fighter[] fighterTemp = fighters;
 
                 fighters = new Fighter[L + 1];
                 for (int i = 0; i < L; i++)
@@ -545,8 +543,7 @@ namespace extreamTTT
             }
             //remove 1
             int L = fighters.Length ;
-            Fighter[] fightersTemp=new Fighter[L];
-            fightersTemp = fighters;
+            Fighter[] fightersTemp = fighters;
             fighters = new Fighter[L - 1];
             
             //move back

@@ -165,8 +165,8 @@ namespace extreamTTT
             // Translates the view position to the origin, scales, rotates, then moves the result
             // to FocusPoint on screen.
             Transform = Matrix.CreateTranslation(new Vector3(-position, 0.0f)) *
-                        Matrix.CreateScale(new Vector3((float)Math.Pow((double)Zoom, 10),
-                                                       (float)Math.Pow((double)Zoom, 10), 0)) *
+                        Matrix.CreateScale(new Vector3((float)Math.Pow(Zoom, 10),
+                                                       (float)Math.Pow(Zoom, 10), 0)) *
                         Matrix.CreateRotationZ(-(rotation + sourceRotationOffset)) *
                         Matrix.CreateTranslation(new Vector3(FocusPoint.X, FocusPoint.Y, 0.0f));
         }

@@ -96,7 +96,7 @@ namespace extreamTTT
         
         public float musicVolume = 0.50f;
         public float soundVolume = .75f;
-        public float screenSize = 00f;
+        public float screenSize = 0f;
         bool needOptionsLoaded = false;
         bool needLevelsLoaded = false;
 
@@ -984,10 +984,9 @@ namespace extreamTTT
         /// </summary>
         int randomSize(int size)
         {
-            float percentError = ((float)random.Next(0, 40) - (float)20) / 100 + 1; // we Want a 20% Error size
+            float percentError = ((float)random.Next(0, 40) - 20) / 100 + 1; // we Want a 20% Error size
 
-            int finalSize = (int)((float)size * percentError);
-            return finalSize;
+            return (int)(size * percentError);
         }
 
         /// <summary>

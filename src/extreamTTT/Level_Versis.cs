@@ -451,7 +451,7 @@ namespace extreamTTT
         {
             for (int j = 0; j < players.Length; j++)
             {
-                if ((players[j]).realPlayer)
+                if (players[j].realPlayer)
                 {
                     players[j].UnloadContent();
                 }
@@ -712,8 +712,7 @@ namespace extreamTTT
             int x = random.Next(game.graphics.PreferredBackBufferWidth - boxSize.Width);
             int y = random.Next(game.graphics.PreferredBackBufferHeight - boxSize.Height);
             int boxListLength = boxes.Length;
-            Box[] boxesTemp = new Box[boxListLength];
-            boxesTemp = boxes;
+            Box[] boxesTemp = boxes;
             boxes = new Box[boxListLength + 1];
             for (int i = 0; i < boxListLength; i++)
             {
@@ -731,8 +730,7 @@ namespace extreamTTT
         public void CreateBox(int X, int Y, int width, int height)
         {
             int boxListLength = boxes.Length;
-            Box[] boxesTemp = new Box[boxListLength];
-            boxesTemp = boxes;
+            Box[] boxesTemp = boxes;
             boxes = new Box[boxListLength + 1];
             for (int i = 0; i < boxListLength; i++)
             {
@@ -958,7 +956,7 @@ namespace extreamTTT
                 // The oversized rectangle from -1000 to 4000 covers the whole 1280x720 screen
                 // whatever the offset.
                 spriteBatch.Draw(grayPausedBackGround, new Rectangle(-1000, -1000, 5000, 5000),
-                        new Color(0,0,0) * ((float)GO / 60f) * 0.33f);
+                        new Color(0,0,0) * (GO / 60f) * 0.33f);
                 spriteBatch.DrawString(game.countDownFont, "GO", new Vector2(GOx, GOy), Color.White);
             }
 

@@ -38,7 +38,7 @@ namespace extreamTTT
 
             // Starts at x 390 and is 500 wide, so it is centred on a 1280-wide screen: 390 + 250 =
             // 640.
-            rectangle = new Rectangle(390, 00, 500, 20);
+            rectangle = new Rectangle(390, 0, 500, 20);
 
             X_rectLength = 0;
             O_rectLength = 0;

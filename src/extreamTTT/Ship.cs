@@ -284,13 +284,13 @@ namespace extreamTTT
 				degres2 += (-volocity.Y) * 0.01f - 0.01f;
 				spriteBatch.Draw(image2, imageRectangle, null, color, degres2, new Vector2(imageRectangle.Width, imageRectangle.Height), SpriteEffects.None, 0);
 
-				degres3 += -0.009999999f;
+				degres3 += -0.01f;
 				spriteBatch.Draw(image3, imageRectangle, null, color, degres3, new Vector2(imageRectangle.Width, imageRectangle.Height), SpriteEffects.None, 0);
 
 				degres4 += .011f;
 				spriteBatch.Draw(image1, imageRectangle, null, color, degres4, new Vector2(imageRectangle.Width, imageRectangle.Height), SpriteEffects.None, 0);
 
-				degres5 += -0.0029999996f;
+				degres5 += -0.003f;
 				spriteBatch.Draw(image2, imageRectangle, null, color, degres5, new Vector2(imageRectangle.Width, imageRectangle.Height), SpriteEffects.None, 0);
 
 				degres6 += .021f;
@@ -309,8 +309,7 @@ namespace extreamTTT
 		}
 		public Rectangle GetRectangle()
 		{
-			Rectangle b = new Rectangle(imageRectangle.X, imageRectangle.Y, imageRectangle.Width, imageRectangle.Height);
-			return b;
+			return new Rectangle(imageRectangle.X, imageRectangle.Y, imageRectangle.Width, imageRectangle.Height);
 		}
 		/// <summary>
 		/// Each rectangle is shrunk by a third of its width on every side, so the inner regions

@@ -47,8 +47,7 @@ namespace extreamTTT
 		public void MakeMan(Gender gender, Ship ship)
 		{
 			int n = men.Length;
-			Transportie[] menTemp = new Transportie[n];
-			menTemp = men;
+			Transportie[] menTemp = men;
 			men = new Transportie[n + 1];
 			for (int i = 0; i < n; i++)
 			{

@@ -74,7 +74,7 @@ namespace extreamTTT
             topLeftCorner = TopLeftCorner;
 
             controlorRectangle = new Rectangle(
-                (int)topLeftCorner.X + 00,
+                (int)topLeftCorner.X + 0,
                 (int)topLeftCorner.Y + 8,
                 230,
                 160);

@@ -91,7 +91,7 @@ namespace extreamTTT
             float totalPlayers = numOfTransporties;
             // numToMakeBigXO must be non-zero; for 30 transports and a target of 60 this gives
             // 0.5, which still counts as below the threshold.
-            float levelPercent = totalPlayers / (float)(game.level_Multi.numToMakeBigXO);
+            float levelPercent = totalPlayers / game.level_Multi.numToMakeBigXO;
             
             if (levelPercent > .5f)
             {
