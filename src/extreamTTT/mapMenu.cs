@@ -52,15 +52,6 @@ namespace extreamTTT
 
             highLightedMap = new Vector2(0, 0);
 
-            for (int row = 0; row < 2; row++)
-            {
-                int col = 0;
-                while (col < 2)
-                {
-                    col++;
-                }
-            }
-
             // Columns are 450 pixels apart and rows 220 apart, each preview being 300 by 200.
             maps[0, 0].rectangle = new Rectangle(20, 20, 300, 200);
             maps[0, 1].rectangle = new Rectangle(470, 20, 300, 200);
