@@ -1080,8 +1080,7 @@ namespace extreamTTT
 
                 if (helpGuideOn)
                 {
-                    spriteBatch.Draw(guide, new Rectangle(0, 0,
-                            1280, 720), Color.White * 0.75f);
+                    spriteBatch.Draw(guide, fullscreen, Color.White * 0.75f);
                 }
                 else
                 {
@@ -1090,8 +1089,7 @@ namespace extreamTTT
                     if(helpGuideTimer > 0)
                     {
                         helpGuideTimer--;
-                        spriteBatch.Draw(PressHelp, new Rectangle(0, 0,
-                                1280, 720), game.unselectedWordColor * 0.5f);
+                        spriteBatch.Draw(PressHelp, fullscreen, game.unselectedWordColor * 0.5f);
                     }
                 }
             }

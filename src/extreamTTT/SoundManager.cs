@@ -23,8 +23,7 @@ namespace extreamTTT
         public void Initialize(Game1 g)
         {
             game = g;
-            // There are four score slots. Play wraps scoreCount at the literal 4, so the array
-            // size and that number must change together.
+            // There are four score slots.
             score = new SoundEffectInstance[4];
             // The arrays are sized here, so Initialize must run before LoadContent. arrayLangth
             // already holds 10 from its field initializer.
@@ -166,10 +165,10 @@ namespace extreamTTT
             {
                 case XO_EffectsType.scoreBigXO:
                     // The counter advances before use, so the first play takes slot 1 and slot 0
-                    // is reached only after wrapping. With 10 slots, plays run 1 through 9, then
+                    // is reached only after wrapping. With 4 slots, plays run 1 through 3, then
                     // 0, then 1 again.
                     scoreCount++;
-                    if (scoreCount == 4)
+                    if (scoreCount == score.Length)
                         scoreCount = 0;
 
                     score[scoreCount].Play();
