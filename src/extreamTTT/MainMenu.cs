@@ -191,7 +191,7 @@ namespace extreamTTT
                                 game.versisMenu.controler2.setCash(game.campaignGold);
                                 game.versisMenu.controler3.setCash(game.campaignGold);
                                 game.versisMenu.controler4.setCash(game.campaignGold);
-                                game.versisMenu.sinkGenders();
+                                game.versisMenu.syncGenders();
                                 transState = TransitionState.fadeingOut;
                                 game.screenTransistion.Play(game.soundVolume * .3f, 0f, 0f);
                             }

@@ -88,15 +88,15 @@ namespace extreamTTT
 
             spriteBatch.DrawString(game.colorChoiseFont, "X " + game.level_Multi.stats.numOf_X.ToString(), new Vector2(rectangle.X, rectangle.Y - 8), Color.White);
 
-            string blah; int xLoc;
+            string oLabel; int oLabelWidth;
 
-            blah = game.level_Multi.stats.numOf_O.ToString() + " O";
+            oLabel = game.level_Multi.stats.numOf_O.ToString() + " O";
             // The O label is right-aligned by subtracting its measured width from the bar's right
             // edge.
-            xLoc = (int)(game.colorChoiseFont.MeasureString(blah).X);
+            oLabelWidth = (int)(game.colorChoiseFont.MeasureString(oLabel).X);
 
 
-            spriteBatch.DrawString(game.colorChoiseFont, blah, new Vector2(rectangle.X + rectangle.Width - xLoc, rectangle.Y - 8), Color.White);
+            spriteBatch.DrawString(game.colorChoiseFont, oLabel, new Vector2(rectangle.X + rectangle.Width - oLabelWidth, rectangle.Y - 8), Color.White);
         }
 
         int player1sMen=0;

@@ -168,19 +168,19 @@ namespace extreamTTT
 
                 spriteBatch.DrawString(game.bigXO_Font, "GOLD +1", new Vector2(x, y), Color.Gold * fadeLevel);
             }
-            string newTups = counterHigh_X + " Xs -Highs- " + counterHigh_O + " Os";
-            x = (int)(game.graphics.PreferredBackBufferWidth / 2 - game.bigXO_Font.MeasureString(newTups).X / 2);
+            string scoreLine = counterHigh_X + " Xs -Highs- " + counterHigh_O + " Os";
+            x = (int)(game.graphics.PreferredBackBufferWidth / 2 - game.bigXO_Font.MeasureString(scoreLine).X / 2);
             // The highs line sits 200 px below the centre, and the finals line 300 px below.
-            y = (int)(game.graphics.PreferredBackBufferHeight / 2 - game.bigXO_Font.MeasureString(newTups).Y / 2)+200;
+            y = (int)(game.graphics.PreferredBackBufferHeight / 2 - game.bigXO_Font.MeasureString(scoreLine).Y / 2)+200;
 
-            spriteBatch.DrawString(game.bigXO_Font, newTups , new Vector2(x,y), Color.White * fadeLevel);
+            spriteBatch.DrawString(game.bigXO_Font, scoreLine , new Vector2(x,y), Color.White * fadeLevel);
 
 
-            newTups = counterFinal_X + " Xs -Finals- " + counterFinal_O + " Os";
-            x = (int)(game.graphics.PreferredBackBufferWidth / 2 - game.bigXO_Font.MeasureString(newTups).X / 2);
-            y = (int)(game.graphics.PreferredBackBufferHeight / 2 - game.bigXO_Font.MeasureString(newTups).Y / 2)+300;
+            scoreLine = counterFinal_X + " Xs -Finals- " + counterFinal_O + " Os";
+            x = (int)(game.graphics.PreferredBackBufferWidth / 2 - game.bigXO_Font.MeasureString(scoreLine).X / 2);
+            y = (int)(game.graphics.PreferredBackBufferHeight / 2 - game.bigXO_Font.MeasureString(scoreLine).Y / 2)+300;
 
-            spriteBatch.DrawString(game.bigXO_Font, newTups , new Vector2(x, y), Color.White * fadeLevel);
+            spriteBatch.DrawString(game.bigXO_Font, scoreLine , new Vector2(x, y), Color.White * fadeLevel);
         }
 
     }

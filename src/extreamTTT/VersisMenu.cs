@@ -311,7 +311,7 @@ namespace extreamTTT
         /// <summary>
         /// Reapplies the current campaign side to all four without flipping it.
         /// </summary>
-        public void sinkGenders()
+        public void syncGenders()
         {
             controler1.gender = campaignPlayersGender;
             controler2.gender = campaignPlayersGender;

@@ -222,13 +222,13 @@ namespace extreamTTT
                     SpeedUpdater(controlerID);
                     break;
                 case Colums.ageTime:
-                    ageSpeedUpdater(controlerID);
+                    eggHardnessUpdater(controlerID);
                     break;
                 case Colums.hatchTime:
-                    hatchSpeedUpdater(controlerID);
+                    litterSizeUpdater(controlerID);
                     break;
                 case Colums.babeys:
-                    babyNumersUpdater(controlerID);
+                    ageingSpeedUpdater(controlerID);
                     break;
             }
 
@@ -467,10 +467,9 @@ namespace extreamTTT
         }
 
         /// <summary>
-        /// This updater, on the ageTime column, changes the egg hardness grid, not the ageing speed
-        /// grid.
+        /// Runs on the ageTime column.
         /// </summary>
-        private void ageSpeedUpdater(PlayerIndex controlerID)
+        private void eggHardnessUpdater(PlayerIndex controlerID)
         {
             if (prevPad.DPad.Down == ButtonState.Released && GamePad.GetState(controlerID).DPad.Down == ButtonState.Pressed ||
                     prevPad.ThumbSticks.Left.Y < -.85 && GamePad.GetState(controlerID).ThumbSticks.Left.Y > -.85)
@@ -498,9 +497,9 @@ namespace extreamTTT
         }
 
         /// <summary>
-        /// This updater, on the hatchTime column, changes the litter number grid.
+        /// Runs on the hatchTime column.
         /// </summary>
-        private void hatchSpeedUpdater(PlayerIndex controlerID)
+        private void litterSizeUpdater(PlayerIndex controlerID)
         {
             if (prevPad.DPad.Down == ButtonState.Released && GamePad.GetState(controlerID).DPad.Down == ButtonState.Pressed ||
                     prevPad.ThumbSticks.Left.Y < -.85 && GamePad.GetState(controlerID).ThumbSticks.Left.Y > -.85)
@@ -528,9 +527,9 @@ namespace extreamTTT
         }
 
         /// <summary>
-        /// This updater, on the babeys column, changes the ageing speed grid.
+        /// Runs on the babeys column.
         /// </summary>
-        private void babyNumersUpdater(PlayerIndex controlerID)
+        private void ageingSpeedUpdater(PlayerIndex controlerID)
         {
             if (prevPad.DPad.Down == ButtonState.Released && GamePad.GetState(controlerID).DPad.Down == ButtonState.Pressed ||
                     prevPad.ThumbSticks.Left.Y < -.85 && GamePad.GetState(controlerID).ThumbSticks.Left.Y > -.85)
