@@ -80,7 +80,7 @@ namespace extreamTTT
         int minString = -1;
         int maxString = 5000;
 
-        public List<string> errorTexts = new List<string>();
+        public List<string> code4s = new List<string>();
         public List<int> errors = new List<int>();
 
 
@@ -464,10 +464,10 @@ namespace extreamTTT
             catch (Exception e)
             {
                 string errorText = WrapText(menuFont, e.ToString(), 1240);
-                if (!errorTexts.Contains(errorText))
+                if (!code4s.Contains(errorText))
                 {
                     errors.Add(16);
-                    errorTexts.Add(errorText);
+                    code4s.Add(errorText);
                 }
                 
             }
@@ -659,9 +659,9 @@ namespace extreamTTT
 
             // Only the first captured error is shown, at a fixed spot on top of whatever state is
             // drawn.
-            if (errorTexts.Count > 0)
+            if (code4s.Count > 0)
             {
-                spriteBatch.DrawString(menuFont, errorTexts[0], new Vector2(20, 155), Color.White);
+                spriteBatch.DrawString(menuFont, code4s[0], new Vector2(20, 155), Color.White);
 
             }
 

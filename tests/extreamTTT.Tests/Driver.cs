@@ -85,9 +85,9 @@ namespace extreamTTT.Tests
                     Console.WriteLine("FAILED at frame " + game.frame + ": " + game.failure);
                     return 1;
                 }
-                foreach (string error in game.errorTexts)
+                foreach (string error in game.code4s)
                     Console.WriteLine("GAME ERROR: " + error);
-                if (game.errorTexts.Count > 0)
+                if (game.code4s.Count > 0)
                     return 2;
                 return game.scripts.Count > 0 ? 3 : 0;
             }
